@@ -56,8 +56,8 @@ public class levelselectmanager : MonoBehaviour
         QualitySettings.vSyncCount = 1;
         Application.targetFrameRate = 60;
         share = this;
-        // Resets the chosen mode to 1 on every load, so ChoseCart opens Cart[0] until "imode" is
-        // set to another value.
+        // Resets the chosen mode to 1 on every load; each mode's select handler stores its own
+        // number before ChoseCart reads it.
         PlayerPrefs.SetInt("imode", 1);
         totalstars = PlayerPrefs.GetInt("Stars");
         TotalStarText.GetComponent<Text>().text = "" + totalstars;
@@ -153,6 +153,7 @@ public class levelselectmanager : MonoBehaviour
     }
     public void WoodSelected()
     {
+        PlayerPrefs.SetInt("imode", 1);
         ChoseCart();
     }
     /// <summary>
@@ -183,6 +184,7 @@ public class levelselectmanager : MonoBehaviour
         }
         else
         {
+            PlayerPrefs.SetInt("imode", 2);
             ChoseCart();
         }
     }
@@ -212,6 +214,7 @@ public class levelselectmanager : MonoBehaviour
         }
         else
         {
+            PlayerPrefs.SetInt("imode", 3);
             ChoseCart();
         }
     }
@@ -241,6 +244,7 @@ public class levelselectmanager : MonoBehaviour
         }
         else
         {
+            PlayerPrefs.SetInt("imode", 4);
             ChoseCart();
         }
     }

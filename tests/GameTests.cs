@@ -12,7 +12,7 @@ public class GameTests : SceneTest
         Assert.Equal(0, PlayerPrefs.GetInt("VHelp"));
         Assert.True(Shown("hammers[2]"));
         Assert.Same(Find("hammers[2]").GetComponent<Hammer>(), Hammer.instance);
-        Assert.Equal(1, Engine.objects.FindAll(found => found.name.StartsWith("hammers[") && found.activeSelf).Count);
+        Assert.Single(Engine.objects.FindAll(found => found.name.StartsWith("hammers[") && found.activeSelf));
         Assert.Equal("40", Label("gameOverTotalCoinsText"));
 
         Engine.Run(1.45);
