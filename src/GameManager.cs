@@ -160,6 +160,7 @@ public class GameManager : MonoBehaviour
     }
     public void showLeaderBoard()
     {
+        Social.ShowLeaderboardUI();
     }
     public void increaseScore()
     {
@@ -392,6 +393,8 @@ public class GameManager : MonoBehaviour
     }
     public void purchaseStars(int no_of_Stars)
     {
+        if (Billing.Store.Purchase(no_of_Stars + " stars"))
+            buyStars(no_of_Stars);
     }
     public void buyStars(int count)
     {
