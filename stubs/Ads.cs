@@ -6,7 +6,7 @@ namespace AdService
 {
     public class InterstitialAd
     {
-        bool loaded;
+        protected bool loaded;
 
         public void LoadAd()
         {
@@ -18,31 +18,19 @@ namespace AdService
             return loaded;
         }
 
-        public void Show()
+        public virtual void Show()
         {
-            if (!loaded)
-                return;
+            if (loaded)
+                Console.WriteLine("ads: interstitial shown");
             loaded = false;
-            Console.WriteLine("ads: interstitial shown");
         }
     }
 
-    public class RewardedVideoAd
+    public class RewardedVideoAd : InterstitialAd
     {
-        bool loaded;
         public event Action OnAdRewarded, OnAdClosed;
 
-        public void LoadAd()
-        {
-            loaded = true;
-        }
-
-        public bool IsLoaded()
-        {
-            return loaded;
-        }
-
-        public void Show()
+        public override void Show()
         {
             if (!loaded)
                 return;
