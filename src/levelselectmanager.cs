@@ -60,7 +60,7 @@ public class levelselectmanager : MonoBehaviour
         // number before ChoseCart reads it.
         PlayerPrefs.SetInt("imode", 1);
         totalstars = PlayerPrefs.GetInt("Stars");
-        TotalStarText.GetComponent<Text>().text = "" + totalstars;
+        TotalStarText.text = "" + totalstars;
         // "weaponss" marks that defaults were written, so this block runs once per install. The
         // first weapon of each group of six (1, 7, 13, 19) starts unlocked.
         if (!PlayerPrefs.HasKey("weaponss"))
@@ -96,21 +96,21 @@ public class levelselectmanager : MonoBehaviour
         // in the hierarchy must match this.
         if (PlayerPrefs.GetInt("flock") == 1)
         {
-            fruitmode.gameObject.transform.GetChild(0).gameObject.SetActive(true);
-            fruitmode.gameObject.transform.GetChild(1).gameObject.SetActive(false);
-            fruitmode.gameObject.transform.GetChild(2).gameObject.SetActive(false);
+            fruitmode.transform.GetChild(0).gameObject.SetActive(true);
+            fruitmode.transform.GetChild(1).gameObject.SetActive(false);
+            fruitmode.transform.GetChild(2).gameObject.SetActive(false);
         }
         if (PlayerPrefs.GetInt("ilock") == 1)
         {
-            icemode.gameObject.transform.GetChild(0).gameObject.SetActive(true);
-            icemode.gameObject.transform.GetChild(1).gameObject.SetActive(false);
-            icemode.gameObject.transform.GetChild(2).gameObject.SetActive(false);
+            icemode.transform.GetChild(0).gameObject.SetActive(true);
+            icemode.transform.GetChild(1).gameObject.SetActive(false);
+            icemode.transform.GetChild(2).gameObject.SetActive(false);
         }
         if (PlayerPrefs.GetInt("block") == 1)
         {
-            bottlemode.gameObject.transform.GetChild(0).gameObject.SetActive(true);
-            bottlemode.gameObject.transform.GetChild(1).gameObject.SetActive(false);
-            bottlemode.gameObject.transform.GetChild(2).gameObject.SetActive(false);
+            bottlemode.transform.GetChild(0).gameObject.SetActive(true);
+            bottlemode.transform.GetChild(1).gameObject.SetActive(false);
+            bottlemode.transform.GetChild(2).gameObject.SetActive(false);
         }
         // Runs after the defaults are written, so the free weapons have their star and lock icons
         // hidden on the first launch too.
@@ -133,7 +133,7 @@ public class levelselectmanager : MonoBehaviour
     /// </summary>
     IEnumerator toast()
     {
-        toasttext.GetComponent<Text>().text = "you don't have " + reqstars+" stars to unlock this item";
+        toasttext.text = "you don't have " + reqstars+" stars to unlock this item";
         popup.SetActive(true);      
         yield return longwait;
         popup.SetActive(false);
@@ -144,7 +144,7 @@ public class levelselectmanager : MonoBehaviour
     {
         // Only the label is refreshed from PlayerPrefs. The select handlers re-read "Stars" into
         // totalstars before each check, so purchases made in the panel are counted.
-        TotalStarText.GetComponent<Text>().text = "" + PlayerPrefs.GetInt("Stars");
+        TotalStarText.text = "" + PlayerPrefs.GetInt("Stars");
         InappPanel.SetActive(false);
     }
     public void oninappclicked()
@@ -171,10 +171,10 @@ public class levelselectmanager : MonoBehaviour
                 PlayerPrefs.SetInt("flock", 1);
                 totalstars -= fruitstars;
                 PlayerPrefs.SetInt("Stars", totalstars);
-                TotalStarText.GetComponent<Text>().text = "" + totalstars;
-                fruitmode.gameObject.transform.GetChild(0).gameObject.SetActive(true);
-                fruitmode.gameObject.transform.GetChild(1).gameObject.SetActive(false);
-                fruitmode.gameObject.transform.GetChild(2).gameObject.SetActive(false);
+                TotalStarText.text = "" + totalstars;
+                fruitmode.transform.GetChild(0).gameObject.SetActive(true);
+                fruitmode.transform.GetChild(1).gameObject.SetActive(false);
+                fruitmode.transform.GetChild(2).gameObject.SetActive(false);
             }
             else
             {
@@ -201,10 +201,10 @@ public class levelselectmanager : MonoBehaviour
                 PlayerPrefs.SetInt("ilock", 1);
                 totalstars -= icestars;
                 PlayerPrefs.SetInt("Stars", totalstars);
-                TotalStarText.GetComponent<Text>().text = "" + totalstars;
-                icemode.gameObject.transform.GetChild(0).gameObject.SetActive(true);
-                icemode.gameObject.transform.GetChild(1).gameObject.SetActive(false);
-                icemode.gameObject.transform.GetChild(2).gameObject.SetActive(false);
+                TotalStarText.text = "" + totalstars;
+                icemode.transform.GetChild(0).gameObject.SetActive(true);
+                icemode.transform.GetChild(1).gameObject.SetActive(false);
+                icemode.transform.GetChild(2).gameObject.SetActive(false);
             }
             else
             {
@@ -231,10 +231,10 @@ public class levelselectmanager : MonoBehaviour
                 PlayerPrefs.SetInt("block", 1);
                 totalstars -= bottlestars;
                 PlayerPrefs.SetInt("Stars", totalstars);
-                TotalStarText.GetComponent<Text>().text = "" + totalstars;
-                bottlemode.gameObject.transform.GetChild(0).gameObject.SetActive(true);
-                bottlemode.gameObject.transform.GetChild(1).gameObject.SetActive(false);
-                bottlemode.gameObject.transform.GetChild(2).gameObject.SetActive(false);
+                TotalStarText.text = "" + totalstars;
+                bottlemode.transform.GetChild(0).gameObject.SetActive(true);
+                bottlemode.transform.GetChild(1).gameObject.SetActive(false);
+                bottlemode.transform.GetChild(2).gameObject.SetActive(false);
             }
             else
             {
@@ -256,7 +256,7 @@ public class levelselectmanager : MonoBehaviour
     {
         totalstars -= value;
         PlayerPrefs.SetInt("Stars", totalstars);
-        TotalStarText.GetComponent<Text>().text = "" + totalstars;
+        TotalStarText.text = "" + totalstars;
     }
     /// <summary>
     /// Opens the cart for the mode stored in "imode", but only if that mode is unlocked. For values
@@ -321,7 +321,7 @@ public class levelselectmanager : MonoBehaviour
     {
         totalstars += 100;
         PlayerPrefs.SetInt("Stars", totalstars);
-        TotalStarText.GetComponent<Text>().text = "" + totalstars;
+        TotalStarText.text = "" + totalstars;
     }
     /// <summary>
     /// Works from the stored "Stars" value rather than totalstars, and calls Save so the purchase
