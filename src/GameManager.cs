@@ -222,24 +222,24 @@ public class GameManager : MonoBehaviour
             switch (SceneManager.GetActiveScene().buildIndex)
             {
                 case 2://wood
-                    gameoverscore.GetComponent<Text>().text = score.ToString();
-                    HighScore.GetComponent<Text>().text = CheckWoodHighScore(score).ToString();
+                    gameoverscore.text = score.ToString();
+                    HighScore.text = CheckWoodHighScore(score).ToString();
                     break;
                 case 3://fruits
-                    gameoverscore.GetComponent<Text>().text = score.ToString();
-                    HighScore.GetComponent<Text>().text = CheckFruitsHighScore(score).ToString();
+                    gameoverscore.text = score.ToString();
+                    HighScore.text = CheckFruitsHighScore(score).ToString();
                     break;
                 case 4://ice
-                    gameoverscore.GetComponent<Text>().text = score.ToString();
-                    HighScore.GetComponent<Text>().text = CheckIceHighScore(score).ToString();
+                    gameoverscore.text = score.ToString();
+                    HighScore.text = CheckIceHighScore(score).ToString();
                     break;
                 case 5://bottles
-                    gameoverscore.GetComponent<Text>().text = score.ToString();
-                    HighScore.GetComponent<Text>().text = CheckBottleHighScore(score).ToString();
+                    gameoverscore.text = score.ToString();
+                    HighScore.text = CheckBottleHighScore(score).ToString();
                     break;
             }
             gameOverTotalCoinsText.text = (currentStars + coinsGained).ToString();
-            gameOverCurrentCoinsText.text = (coinsGained).ToString();
+            gameOverCurrentCoinsText.text = coinsGained.ToString();
             isGameOver = true;
             // Cleared here so a rewarded video shown automatically by checkScores grants nothing.
             // Only doWatchVideo sets isReward, and rewardSuccess checks it.
