@@ -20,8 +20,7 @@ public class SoundManager : MonoBehaviour
     {
         instance = this;
         // "SUC" 0 means muted. GetInt returns 0 for a missing key, so a first launch starts muted.
-        int temp = GetSoundValue();
-        if (temp == 0)
+        if (GetSoundValue() == 0)
         {
             MuteSound();
             mute = true;
@@ -48,7 +47,7 @@ public class SoundManager : MonoBehaviour
     {
         // Looks up "bgSound" by name on every call, so an object with that name and an AudioSource
         // must exist in the scene.
-        GameObject.Find("bgSound").gameObject.GetComponent<AudioSource>().volume = 0;
+        GameObject.Find("bgSound").GetComponent<AudioSource>().volume = 0;
         for (int i = 0; i < totalaudiosourses.Length; i++)
         {
             totalaudiosourses[i].volume = 0;
@@ -56,7 +55,7 @@ public class SoundManager : MonoBehaviour
     }
     public void PlaySound()
     {
-        GameObject.Find("bgSound").gameObject.GetComponent<AudioSource>().volume = 1;
+        GameObject.Find("bgSound").GetComponent<AudioSource>().volume = 1;
         for (int i = 0; i < totalaudiosourses.Length; i++)
         {
             totalaudiosourses[i].volume = 1;
@@ -70,7 +69,7 @@ public class SoundManager : MonoBehaviour
     {
         if (mute == false)
         {
-            GameObject.Find("bgSound").gameObject.GetComponent<AudioSource>().volume = 0;
+            GameObject.Find("bgSound").GetComponent<AudioSource>().volume = 0;
         }
 
         for (int i = 0; i < totalaudiosourses.Length; i++)
@@ -82,7 +81,7 @@ public class SoundManager : MonoBehaviour
     {
         if (mute == false)
         {
-            GameObject.Find("bgSound").gameObject.GetComponent<AudioSource>().volume = 1;
+            GameObject.Find("bgSound").GetComponent<AudioSource>().volume = 1;
         }
 
         for (int i = 0; i < totalaudiosourses.Length; i++)
