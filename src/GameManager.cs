@@ -187,8 +187,8 @@ public class GameManager : MonoBehaviour
     }
     public void checkPowerAndSpeed(int sc) {
         // The speed-up runs on every 7th point. From generatingTime 1.5 and scrollingSpeed 1,
-        // after seven steps (score 49) it is about 0.8 and 1.7. It stops lowering below roughly
-        // 0.8 and stops raising above roughly 2.1.
+        // each step moves them by 0.1. In float steps the bounds stop generatingTime at about 0.9
+        // (score 42) and scrollingSpeed at about 2.0 (score 70).
         if(sc % 7 == 0) {
             if(generatingTime >= 0.9f)
                 generatingTime -= 0.1f;
